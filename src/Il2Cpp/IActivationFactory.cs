@@ -9,6 +9,8 @@ namespace Il2Cpp;
 
 public partial class IActivationFactory : Il2CppSystem.Object
 {
+    private static readonly IntPtr NativeMethodInfoPtr_ActivateInstance_Public_Virtual_Object_0;
+
     /// <summary>
     /// Resolves the native class and its method handle once per process; every instance call relies
     /// on these being set before it runs.
@@ -20,7 +22,7 @@ public partial class IActivationFactory : Il2CppSystem.Object
         NativeMethodInfoPtr_ActivateInstance_Public_Virtual_Object_0 = IL2CPP.GetIl2CppMethodByToken(Il2CppClassPointerStore<Il2Cpp.IActivationFactory>.NativeClassPtr, 100663297);
     }
     
-    public override unsafe Il2CppSystem.Object ActivateInstance()
+    public virtual unsafe Il2CppSystem.Object ActivateInstance()
     {
         // Throws before any native call if this wrapper no longer holds a native pointer.
         IL2CPP.Il2CppObjectBaseToPtrNotNull(this);

@@ -9,6 +9,8 @@ namespace Il2CppSystem;
 
 public sealed partial class __Il2CppComDelegate : Il2CppSystem.__Il2CppComObject
 {
+    private static readonly IntPtr NativeMethodInfoPtr_Finalize_Protected_Virtual_Void_0;
+
     static __Il2CppComDelegate()
     {
         Il2CppClassPointerStore<Il2CppSystem.__Il2CppComDelegate>.NativeClassPtr = IL2CPP.GetIl2CppClass("__Generated.dll", "System", "__Il2CppComDelegate");

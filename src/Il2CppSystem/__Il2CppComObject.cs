@@ -9,6 +9,8 @@ namespace Il2CppSystem;
 
 public partial class __Il2CppComObject : Il2CppSystem.Object
 {
+    private static readonly IntPtr NativeMethodInfoPtr_Finalize_Protected_Virtual_Void_0;
+
     /// <summary>
     /// Binds the native class by namespace and name in the generated assembly and runs its static
     /// initializer before the method handle is looked up.
