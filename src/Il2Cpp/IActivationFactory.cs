@@ -33,8 +33,7 @@ public partial class IActivationFactory : Il2CppSystem.Object
         Il2CppException.RaiseExceptionIfNecessary(exc);
         // A null native result maps to null; otherwise the pool supplies the managed wrapper for
         // that pointer.
-        var result = ptr != IntPtr.Zero ? Il2CppObjectPool.Get<Il2CppSystem.Object>(ptr) : null;
-        return result;
+        return ptr != IntPtr.Zero ? Il2CppObjectPool.Get<Il2CppSystem.Object>(ptr) : null;
     }
     
     public IActivationFactory(IntPtr pointer) : base(pointer) {}
